@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+
+public class LoadDeviceID : MonoBehaviour
+{
+    public Text tx;
+    // Start is called before the first frame update
+    void Start() {
+        tx.text = string.Empty + SystemInfo.deviceUniqueIdentifier.ToString();
+        Debug.Log(SystemInfo.deviceUniqueIdentifier);
+    }
+}
