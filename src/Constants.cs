@@ -26,6 +26,7 @@ public class Constants  {
     public enum RocketIDs
     {
         rocket1 = 0,
+        rocket0 = 1,
     }
     /// <summary>
     /// Scene names; these must match scene names in the build settings.

@@ -87,7 +87,7 @@ public class GameMaster : MonoBehaviour {
     }
 
     private void initPlayer() {
-        if (ApplicationModel.rocketId == RocketId.SPACE_SHUTTLE) {
+        if (ApplicationModel.rocketId == Constants.RocketIDs.rocket0) {
             activeRocket = rockets[0];
         }
 

@@ -13,7 +13,7 @@ public class LoadPlayerToUpgradeMenu : MonoBehaviour
 
     private void initPlayer()
     {
-        if (ApplicationModel.rocketId == RocketId.SPACE_SHUTTLE)
+        if (ApplicationModel.rocketId == Constants.RocketIDs.rocket0)
         {
             activeRocket = rockets[0];
         }

@@ -1,0 +1,46 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the scene's sounds by name, each from its own AudioSource child. A looping sound that is
+/// still playing is not restarted, and nothing plays while sound is switched off.
+/// </summary>
+public class AudioManager : MonoBehaviour {
+    public static AudioManager instance;
+
+    [SerializeField]
+    private Sound[] sounds;
+
+    void Awake() {
+        instance = this;
+        foreach (Sound sound in sounds) {
+            GameObject source = new GameObject(sound.name);
+            source.transform.SetParent(this.transform);
+            sound.SetSource(source.AddComponent<AudioSource>());
+        }
+    }
+
+    public void PlaySound(string name) {
+        if (!DataStorage.data.isSoundEnabled()) {
+            return;
+        }
+        foreach (Sound sound in sounds) {
+            if (sound.name == name) {
+                if (!(sound.loop && sound.isPlayed())) {
+                    sound.Play();
+                }
+                return;
+            }
+        }
+        Debug.LogWarning("AudioManager: sound not found: " + name);
+    }
+
+    public void StopSound(string name) {
+        foreach (Sound sound in sounds) {
+            if (sound.name == name) {
+                sound.Stop();
+                return;
+            }
+        }
+        Debug.LogWarning("AudioManager: sound not found: " + name);
+    }
+}

@@ -1,0 +1,4 @@
+public enum MovingDirection {
+    HORIZONTAL,
+    VERTICAL
+}
