@@ -471,8 +471,11 @@ public class DataStorage : MonoBehaviour {
 
     public void setGermanEnabled(bool germanEnabled)
     {
-        // Always stores 0 whatever the argument.
         int temp = 0;
+        if (germanEnabled)
+        {
+            temp = 1;
+        }
         SecurePlayerPrefs.SetString(GERMANENABLE, "" + temp, HERESTANDABERSONALKEY);
         PlayerPrefs.Save();
     }

@@ -45,6 +45,7 @@ public class MenuManager : MonoBehaviour
 
     void StartLevel(string levelId) {
         audioManager.PlaySound(pressButtonSound);
+        UnityEngine.SceneManagement.SceneManager.LoadScene(levelId);
     }
 
     public void StartLevelEarth() {

@@ -245,9 +245,9 @@ public class ObjectGenerator : MonoBehaviour {
 
 	int getNextIndex() {
 		if (randomMode) {
-			// The int overload of Random.Range excludes its upper bound, so the last prefab is
-			// never picked in random mode.
-			int rnd = Random.Range(0,gameObjects.Length-1);
+			// The int overload of Random.Range excludes its upper bound, so every prefab can be
+			// picked.
+			int rnd = Random.Range(0,gameObjects.Length);
 			return rnd;
 		} else {
 			if (gameObjects.Length == 1) return 0;

@@ -132,6 +132,7 @@ public class PlayerInfoUI : MonoBehaviour {
     private void _UpdateAddCoinUi(int coins){
         tv_addcoins.gameObject.SetActive (true);
         tv_addcoins.text = "+" + coins;
+        StartCoroutine(disableAddCoinUI());
     }
 
     private IEnumerator disableAddCoinUI() {

@@ -49,6 +49,10 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t = 0) => Engine.DestroyAfter(obj, t);
 
+        /// <summary>The components of that type on active scene objects.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            Engine.components.FindAll(c => c is T && !c.destroyed && c.gameObject.activeInHierarchy).ConvertAll(c => (T)(object)c).ToArray();
+
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;

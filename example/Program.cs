@@ -1,0 +1,79 @@
+// The example host: does Unity's part for the game's scripts. It builds the scenes, loads the menu
+// and reads commands from standard input, one a line, until the input ends or the game quits.
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.Purchasing;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Program
+{
+    public static void Main()
+    {
+        Scenes.Register();
+        UnityPurchasing.catalog[Scenes.ProductId] = "0,99 €";
+        SceneManager.LoadScene(Constants.menuUpgrade);
+        string line;
+        while (!Engine.quitRequested && (line = Console.ReadLine()) != null)
+            if (line.Trim().Length > 0) Run(line.Trim());
+        PlayerPrefs.Save();
+    }
+
+    public static void Run(string line)
+    {
+        string[] words = line.Split(' ');
+        string rest = words.Length > 2 ? line.Substring(words[0].Length + words[1].Length + 2) : "";
+        switch (words[0])
+        {
+            case "load": SceneManager.LoadScene(words[1]); break;
+            case "wait": Engine.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
+            case "key": Engine.Press(Enum.Parse<KeyCode>(words[1])); break;
+            case "hold": Engine.Hold(Enum.Parse<KeyCode>(words[1])); break;
+            case "release": Engine.Release(Enum.Parse<KeyCode>(words[1])); break;
+            case "click": Click(words[1], words[2], words.Skip(3).ToArray()); break;
+            case "tap":
+                foreach (IPointerClickHandler handler in Find(words[1]).GetComponentsInChildren<IPointerClickHandler>())
+                    handler.OnPointerClick(new PointerEventData { clickTime = Time.time });
+                break;
+            case "type": Find(words[1]).GetComponent<InputField>().text = rest; break;
+            case "show": Show(); break;
+            default: Console.WriteLine("unknown command: " + line); break;
+        }
+    }
+
+    static GameObject Find(string name) => GameObject.Find(name) ?? throw new ArgumentException("no active object " + name);
+
+    /// <summary>A UI button: calls the public method on the component of the object that has it.</summary>
+    static void Click(string name, string method, string[] args)
+    {
+        foreach (Component c in Find(name).GetComponentsInChildren<Component>())
+        {
+            MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance);
+            if (m == null || m.GetParameters().Length != args.Length) continue;
+            m.Invoke(c, m.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, System.Globalization.CultureInfo.InvariantCulture)).ToArray());
+            return;
+        }
+        Console.WriteLine("no component of " + name + " has " + method);
+    }
+
+    /// <summary>Prints what a player would see.</summary>
+    public static void Show()
+    {
+        Console.WriteLine($"scene {Engine.scene} time {Time.time:F2}");
+        foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
+            Console.WriteLine($"text {text.name}: {text.text}");
+        foreach (Image image in UnityEngine.Object.FindObjectsOfType<Image>())
+            Console.WriteLine($"image {image.name}: {(image.enabled ? "on" : "off")}");
+        foreach (AudioSource source in UnityEngine.Object.FindObjectsOfType<AudioSource>())
+            if (source.isPlaying) Console.WriteLine($"sound {source.name}");
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
+        if (player != null)
+        {
+            Rigidbody2D body = player.GetComponent<Rigidbody2D>();
+            Console.WriteLine($"player {player.transform.position.x:F2} {player.transform.position.y:F2} velocity {body.velocity.x:F2} {body.velocity.y:F2}");
+        }
+    }
+}
