@@ -15,10 +15,18 @@ public static class Program
     {
         Scenes.Register();
         UnityPurchasing.catalog[Scenes.ProductId] = "0,99 €";
-        SceneManager.LoadScene(Constants.menuUpgrade);
+        Load(Constants.menuUpgrade);
         string line;
         while (!Engine.quitRequested && (line = Console.ReadLine()) != null)
-            if (line.Trim().Length > 0) Run(line.Trim());
+            if (line.Trim().Length > 0)
+                try
+                {
+                    Run(line.Trim());
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine("Error: " + (e.InnerException ?? e).Message);
+                }
         PlayerPrefs.Save();
     }
 
@@ -28,7 +36,7 @@ public static class Program
         string rest = words.Length > 2 ? line.Substring(words[0].Length + words[1].Length + 2) : "";
         switch (words[0])
         {
-            case "load": SceneManager.LoadScene(words[1]); break;
+            case "load": Load(words[1]); break;
             case "wait": Engine.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
             case "key": Engine.Press(Enum.Parse<KeyCode>(words[1])); break;
             case "hold": Engine.Hold(Enum.Parse<KeyCode>(words[1])); break;
@@ -42,6 +50,13 @@ public static class Program
             case "show": Show(); break;
             default: Console.WriteLine("unknown command: " + line); break;
         }
+    }
+
+    /// <summary>Loads the scene and runs its first frame, so that its scripts have started before a command.</summary>
+    public static void Load(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        Engine.Step();
     }
 
     static GameObject Find(string name) => GameObject.Find(name) ?? throw new ArgumentException("no active object " + name);

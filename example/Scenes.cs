@@ -201,7 +201,7 @@ public static class Scenes
         move.minMovementSpeedX = -3;
         move.maxMovementSpeedX = 3;
         obstacle.Add<Rigidbody2D>().gravityScale = 0;
-        obstacle.Add<BoxCollider2D>().size = new Vector2(3, 3);
+        obstacle.Add<BoxCollider2D>().size = new Vector2(8, 8);
         obstacle.Add<SpriteRenderer>();
         return obstacle.transform;
     }
