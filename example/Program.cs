@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -14,7 +13,6 @@ public static class Program
     public static void Main()
     {
         Scenes.Register();
-        UnityPurchasing.catalog[Scenes.ProductId] = "0,99 €";
         Load(Constants.menuUpgrade);
         string line;
         while (!Engine.quitRequested && (line = Console.ReadLine()) != null)

@@ -2,6 +2,7 @@
 // and serialized fields that its scripts need; art is left blank.
 using System;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
 
@@ -17,6 +18,7 @@ public static class Scenes
         Engine.RegisterScene(Constants.levelEarth, BuildLevel);
         Engine.RegisterScene(CheatMenu, BuildCheatMenu);
         Engine.RegisterScene(AssetExamples, BuildAssetExamples);
+        UnityPurchasing.catalog[ProductId] = "0,99 €";
     }
 
     static GameObject Make(string name, Transform parent = null, float x = 0, float y = 0, string tag = "Untagged", bool active = true, bool ui = false)

@@ -60,7 +60,16 @@ namespace GoogleMobileAds.Api
         {
             Console.WriteLine("ad: rewarded video " + adUnitId + " shown");
             loaded = false;
-            OnAdRewarded?.Invoke(this, new Reward { Type = "coins", Amount = 1 });
+            // each handler on its own, an exception logged, as the engine does for a callback
+            foreach (EventHandler<Reward> handler in OnAdRewarded?.GetInvocationList() ?? new Delegate[0])
+                try
+                {
+                    handler(this, new Reward { Type = "coins", Amount = 1 });
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine("Error: " + e);
+                }
         }
     }
 }
