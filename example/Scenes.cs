@@ -109,6 +109,7 @@ public static class Scenes
         pad.Add<MoveObstacle>().moving = false;
         pad.Add<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
         pad.Add<BoxCollider2D>().size = new Vector2(10, 1);
+        pad.Add<SpriteRenderer>();
 
         // the camera: the holder follows the rocket, the camera in it shakes
         GameObject holder = Make("CameraHolder", y: 30);

@@ -125,13 +125,12 @@ public class CrashTests : TestBase
         ((LocalUser)PlayGamesPlatform.Instance.localUser).SetAuthenticated(true);
         FlyInto("Asteroid");
         Wait(1);
-        Do("click GameOverUI Retry");
+        Assert.Contains("score 200 reported to YOUR_LEADERBOARD_ID", Output("click GameOverUI Retry"));
         Wait(0.1f);
         Assert.Equal("Level_Earth", Engine.scene);
         Assert.False(GameMaster.gm.getGameEnded());
         Assert.Equal(200, DataStorage.data.getCoins());
         Assert.Equal(200, DataStorage.data.getHighScore());
-        Assert.Equal(200, PlayGamesPlatform.Instance.GetBestScore("YOUR_LEADERBOARD_ID"));
 
         FlyInto("Satellite");
         Wait(1);

@@ -35,8 +35,5 @@ namespace GooglePlayGames
             Console.WriteLine("play games: score " + score + " reported to " + board + ", best " + best[board]);
             callback(true);
         }
-
-        /// <summary>The best score reported to the board, 0 when none.</summary>
-        public long GetBestScore(string board) => best.TryGetValue(board, out long score) ? score : 0;
     }
 }
