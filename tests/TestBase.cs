@@ -32,14 +32,16 @@ public abstract class TestBase
     protected static void Do(string command) => Program.Run(command);
 
     /// <summary>What the command prints.</summary>
-    protected static string Output(string command)
+    protected static string Output(string command) => Output(() => Program.Run(command));
+
+    protected static string Output(Action action)
     {
         TextWriter console = Console.Out;
         var output = new StringWriter();
         Console.SetOut(output);
         try
         {
-            Program.Run(command);
+            action();
         }
         finally
         {
