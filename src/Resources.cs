@@ -11,7 +11,6 @@ public class Resources {
         { "VELOCITY", new[] { "VELOCITY", "GESCHWINDIGKEIT" } },
         { "START", new[] { "START", "STARTEN" } },
         { "SETTINGS", new[] { "SETTINGS", "EINSTELLUNGEN" } },
-        { "SOUND", new[] { "SOUND", "TON" } },
         { "HIGHSCORE", new[] { "HIGHSCORE", "BESTWERT" } },
     };
 

@@ -84,7 +84,6 @@ public class CrashTests : TestBase
     [Fact]
     public void HitObstacleFallsAndFades()
     {
-        DataStorage.data?.setRevieves(0);
         Load("Level_Earth");
         Wait(1);
         Player player = Rocket.GetComponent<Player>();
@@ -162,8 +161,6 @@ public class CrashTests : TestBase
     [Fact]
     public void ReviveButtonRules()
     {
-        Load("Level_Earth");
-        DataStorage.data.setRevieves(0);
         FlyInto("Asteroid");
         Wait(1);
         Assert.Null(GameObject.Find("ReviveButton"));
@@ -177,8 +174,6 @@ public class CrashTests : TestBase
     [Fact]
     public void RewardedVideoOnGameOverBringsTheReviveButton()
     {
-        Load("Level_Earth");
-        DataStorage.data.setRevieves(0);
         FlyInto("Asteroid");
         Wait(3.1f);
         Assert.NotNull(GameObject.Find("RewardedReviveButton"));

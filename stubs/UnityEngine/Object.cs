@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, DontSave = 52 }
+    public enum HideFlags { DontSave = 52 }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
