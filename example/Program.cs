@@ -75,7 +75,7 @@ public static class Program
     /// <summary>Prints what a player would see.</summary>
     public static void Show()
     {
-        Console.WriteLine($"scene {Engine.scene} time {Time.time:F2}");
+        Console.WriteLine(FormattableString.Invariant($"scene {Engine.scene} time {Time.time:F2}"));
         foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
             Console.WriteLine($"text {text.name}: {text.text}");
         foreach (Image image in UnityEngine.Object.FindObjectsOfType<Image>())
@@ -86,7 +86,7 @@ public static class Program
         if (player != null)
         {
             Rigidbody2D body = player.GetComponent<Rigidbody2D>();
-            Console.WriteLine($"player {player.transform.position.x:F2} {player.transform.position.y:F2} velocity {body.velocity.x:F2} {body.velocity.y:F2}");
+            Console.WriteLine(FormattableString.Invariant($"player {player.transform.position.x:F2} {player.transform.position.y:F2} velocity {body.velocity.x:F2} {body.velocity.y:F2}"));
         }
     }
 }
