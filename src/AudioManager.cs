@@ -23,24 +23,26 @@ public class AudioManager : MonoBehaviour {
         if (!DataStorage.data.isSoundEnabled()) {
             return;
         }
-        foreach (Sound sound in sounds) {
-            if (sound.name == name) {
-                if (!(sound.loop && sound.isPlayed())) {
-                    sound.Play();
-                }
-                return;
-            }
+        Sound sound = findSound(name);
+        if (sound != null && !(sound.loop && sound.isPlayed())) {
+            sound.Play();
         }
-        Debug.LogWarning("AudioManager: sound not found: " + name);
     }
 
     public void StopSound(string name) {
+        Sound sound = findSound(name);
+        if (sound != null) {
+            sound.Stop();
+        }
+    }
+
+    private Sound findSound(string name) {
         foreach (Sound sound in sounds) {
             if (sound.name == name) {
-                sound.Stop();
-                return;
+                return sound;
             }
         }
         Debug.LogWarning("AudioManager: sound not found: " + name);
+        return null;
     }
 }
