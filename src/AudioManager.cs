@@ -20,11 +20,12 @@ public class AudioManager : MonoBehaviour {
     }
 
     public void PlaySound(string name) {
-        if (!DataStorage.data.isSoundEnabled()) {
+        Sound sound = findSound(name);
+        // A looping sound that still plays is skipped before the saved setting is read.
+        if (sound == null || (sound.loop && sound.isPlayed())) {
             return;
         }
-        Sound sound = findSound(name);
-        if (sound != null && !(sound.loop && sound.isPlayed())) {
+        if (DataStorage.data.isSoundEnabled()) {
             sound.Play();
         }
     }
