@@ -36,7 +36,10 @@ public static class Program
         {
             case "load": Load(words[1]); break;
             case "wait": Engine.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
-            case "key": Engine.Press(Enum.Parse<KeyCode>(words[1])); break;
+            case "key":
+                Engine.Press(Enum.Parse<KeyCode>(words[1]));
+                Engine.Step();
+                break;
             case "hold": Engine.Hold(Enum.Parse<KeyCode>(words[1])); break;
             case "release": Engine.Release(Enum.Parse<KeyCode>(words[1])); break;
             case "click": Click(words[1], words[2], words.Skip(3).ToArray()); break;
@@ -82,6 +85,11 @@ public static class Program
             Console.WriteLine($"image {image.name}: {(image.enabled ? "on" : "off")}");
         foreach (AudioSource source in UnityEngine.Object.FindObjectsOfType<AudioSource>())
             if (source.isPlaying) Console.WriteLine($"sound {source.name}");
+        foreach (SpriteRenderer sprite in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>())
+            if (sprite.enabled)
+                Console.WriteLine(FormattableString.Invariant($"sprite {sprite.name} {sprite.transform.position.x:F2} {sprite.transform.position.y:F2} color {sprite.color.r:F2} {sprite.color.g:F2} {sprite.color.b:F2} {sprite.color.a:F2}"));
+        if (Camera.main != null)
+            Console.WriteLine(FormattableString.Invariant($"camera {Camera.main.transform.position.x:F2} {Camera.main.transform.position.y:F2}"));
         GameObject player = GameObject.FindGameObjectWithTag("Player");
         if (player != null)
         {

@@ -39,7 +39,12 @@ public static class Scenes
 
     static T Add<T>(this GameObject go) where T : Component => go.AddComponent<T>();
 
-    static RectTransform Dialog(string name) => (RectTransform)Make(name, active: false, ui: true).transform;
+    static RectTransform Dialog(string name)
+    {
+        GameObject dialog = Make(name, active: false, ui: true);
+        dialog.Add<Image>();
+        return (RectTransform)dialog.transform;
+    }
 
     static Sound Clip(string name, bool loop = false) => new Sound { name = name, loop = loop };
 
@@ -176,8 +181,10 @@ public static class Scenes
         GameObject moon = Make("Moon", active: false);
         Paint(moon, new Color(1, 1, 1)).enabled = false;
         Make("PlanetActivater").Add<PlanetActivater>().Set("toActivate", moon);
-        Make("Space").Add<ActivateByPlayerHeight>().Set("toActivate", new[] { Make("Stars") });
-        Make("Trees", Make("Ground").Add<DeactivateByHeight>().transform);
+        GameObject stars = Make("Stars");
+        Paint(stars, new Color(1, 1, 0.8f));
+        Make("Space").Add<ActivateByPlayerHeight>().Set("toActivate", new[] { stars });
+        Paint(Make("Trees", Make("Ground").Add<DeactivateByHeight>().transform), new Color(0.1f, 0.5f, 0.1f));
         GameObject field = Make("AcceleratorField", x: 0, y: 40);
         Paint(field, new Color(0, 1, 0)).gameObject.Add<Beschleunigungsfeld>();
         Trigger(field, 20);

@@ -192,7 +192,7 @@ public class CrashTests : TestBase
         GameMaster.gm.setActualScore(8000);
         UnityEngine.Random.InitState(1);
         Do("key Escape");
-        Wait(1.1f);
+        Wait(1.08f);
         Assert.DoesNotContain("interstitial", Output("wait 0.1"));
         Assert.Contains("ad: interstitial", Output("wait 0.2"));
     }
