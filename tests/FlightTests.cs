@@ -35,22 +35,16 @@ public class FlightTests : TestBase
     [Fact]
     public void SpeedIsKeptAtTheTopSpeedOfTheUpgradeLevel()
     {
-        DataStorageAfterMenu().addLevelThruster(9);
+        Storage().addLevelThruster(9);
         Load("Level_Earth");
         Wait(3);
         Assert.InRange(Body.velocity.magnitude, 185, 193);
     }
 
-    static DataStorage DataStorageAfterMenu()
-    {
-        Load("Menu_NewUpgrade");
-        return DataStorage.data;
-    }
-
     [Fact]
     public void DisplayShowsVelocityDistanceMultiplierAndHighScore()
     {
-        DataStorageAfterMenu().storeHighScore(1234);
+        Storage().storeHighScore(1234);
         Load("Level_Earth");
         Wait(2);
         string shown = Output("show");

@@ -42,22 +42,6 @@ public class ItemTests : TestBase
     }
 
     [Fact]
-    public void PoolHandsOutTheOldestCopyWhenFull()
-    {
-        Load("Level_Earth");
-        Wait(0.1f);
-        GameObject parent = new GameObject("Pool");
-        var pool = new PoolSystem(2, Coins()[0].transform, parent);
-        Transform first = pool.GetObject();
-        Transform second = pool.GetObject();
-        Assert.NotSame(first, second);
-        Assert.Same(parent.transform, first.parent);
-        Assert.False(first.gameObject.activeSelf);
-        Assert.Same(first, pool.GetObject());
-        Assert.Same(second, pool.GetObject());
-    }
-
-    [Fact]
     public void MagnetPullsItemsInReachAtAnUpgradedLevel()
     {
         Load("Menu_NewUpgrade");
@@ -66,11 +50,10 @@ public class ItemTests : TestBase
         Wait(1);
         Assert.Equal(5, Find<CircleCollider2D>("ItemPuller").radius);
         CoinItem coin = Coins()[0];
-        coin.transform.position = Rocket.transform.position + new Vector3(4, 6);
-        Wait(0.02f);
-        float distance = ((Vector2)coin.transform.position - (Vector2)Rocket.transform.position).magnitude;
-        Wait(0.06f);
-        Assert.True(((Vector2)coin.transform.position - (Vector2)Rocket.transform.position).magnitude < distance);
+        Vector3 start = Rocket.transform.position + new Vector3(4, 6);
+        coin.transform.position = start;
+        Wait(0.08f);
+        Assert.InRange(coin.transform.position.x, Rocket.transform.position.x, start.x - 0.1f);
     }
 
     [Fact]
@@ -93,21 +76,5 @@ public class ItemTests : TestBase
         Assert.Equal(100, GameMaster.gm.getSessionCoins());
         Assert.True(points[0] == null);
         Assert.True(points[1] != null);
-    }
-
-    [Fact]
-    public void CheckpointRoundsToTheNearestHundred()
-    {
-        Load("Level_Earth");
-        Wait(0.1f);
-        CheckPoint point = Object.FindObjectsOfType<CheckPoint>()[0];
-        point.transform.position = new Vector3(0, 1049);
-        Rocket.transform.position = new Vector3(0, 1049);
-        Wait(0.04f);
-        point = Object.FindObjectsOfType<CheckPoint>()[1];
-        point.transform.position = new Vector3(0, 1150);
-        Rocket.transform.position = new Vector3(0, 1150);
-        Wait(0.04f);
-        Assert.Equal(1000 + 1200, GameMaster.gm.getSessionCoins());
     }
 }

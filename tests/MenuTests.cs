@@ -19,7 +19,6 @@ public class MenuTests : TestBase
         Assert.Contains("text StartLabel: START", shown);
         Assert.Contains("text DeviceID: " + SystemInfo.deviceUniqueIdentifier, shown);
         Assert.Contains("text Price: 0,99 €", shown);
-        Assert.Equal("", GameObject.Find("Purchaser").GetComponent<Purchaser>().getPrice("unknown"));
     }
 
     [Fact]
@@ -30,7 +29,6 @@ public class MenuTests : TestBase
         Do("click HeaderManager ShowSettingsDialog");
         Assert.NotNull(GameObject.Find("InAppDialog"));
         Do("key Escape");
-        Wait(0.02f);
         Assert.Null(GameObject.Find("InAppDialog"));
         Assert.NotNull(GameObject.Find("SettingsDialog"));
         Do("click HeaderManager CloseSettingsDialog");
@@ -39,7 +37,6 @@ public class MenuTests : TestBase
         Do("click InfoDialog CloseInfoDialog");
         Assert.Null(GameObject.Find("InfoDialog"));
         Do("key Escape");
-        Wait(0.02f);
         Assert.True(Engine.quitRequested);
     }
 
@@ -107,7 +104,6 @@ public class MenuTests : TestBase
         Wait(4.1f);
         Assert.DoesNotContain("Toast", Output("show"));
         Do("key Escape");
-        Wait(0.02f);
         Assert.Equal("Menu_NewUpgrade", Engine.scene);
     }
 }

@@ -5,12 +5,6 @@ using Xunit;
 
 public class StorageTests : TestBase
 {
-    static DataStorage Storage()
-    {
-        Load("Menu_NewUpgrade");
-        return DataStorage.data;
-    }
-
     [Fact]
     public void ProgressIsSavedEncryptedAndReadBack()
     {

@@ -50,6 +50,13 @@ public abstract class TestBase
         return output.ToString();
     }
 
+    /// <summary>The saved data, as the menu loads it.</summary>
+    protected static DataStorage Storage()
+    {
+        Load("Menu_NewUpgrade");
+        return DataStorage.data;
+    }
+
     protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
     protected static GameObject Rocket => GameObject.FindGameObjectWithTag("Player");
