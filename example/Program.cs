@@ -88,8 +88,9 @@ public static class Program
         foreach (SpriteRenderer sprite in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>())
             if (sprite.enabled)
                 Console.WriteLine(FormattableString.Invariant($"sprite {sprite.name} {sprite.transform.position.x:F2} {sprite.transform.position.y:F2} color {sprite.color.r:F2} {sprite.color.g:F2} {sprite.color.b:F2} {sprite.color.a:F2}"));
-        if (Camera.main != null)
-            Console.WriteLine(FormattableString.Invariant($"camera {Camera.main.transform.position.x:F2} {Camera.main.transform.position.y:F2}"));
+        Camera camera = Camera.main;
+        if (camera != null)
+            Console.WriteLine(FormattableString.Invariant($"camera {camera.transform.position.x:F2} {camera.transform.position.y:F2}"));
         GameObject player = GameObject.FindGameObjectWithTag("Player");
         if (player != null)
         {
