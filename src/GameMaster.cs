@@ -182,7 +182,7 @@ public class GameMaster : MonoBehaviour {
 
     public void saveGame() {
         DataStorage.data.addDieCounter();
-        DataStorage.data.storeHighScore(sessionCoins);
+        DataStorage.data.storeHighScore(actualScore);
         DataStorage.data.addsCurrentCoins(sessionCoins);
     }
 

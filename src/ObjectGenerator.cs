@@ -193,10 +193,9 @@ public class ObjectGenerator : MonoBehaviour {
 
 		Area newArea = new Area(playerMixX, playerMaxX, playerMinY, playerMaxY);
 		
-		// An area sharing any single edge value counts as already present and no new one is
-		// generated.
+		// An area with the same edges counts as already present and no new one is generated.
 		foreach (Area area in generatedAreas) {
-			if (area.minX == newArea.minX || area.maxX == newArea.maxX || area.minY == newArea.minY || area.maxY == newArea.maxY)
+			if (area.minX == newArea.minX && area.maxX == newArea.maxX && area.minY == newArea.minY && area.maxY == newArea.maxY)
 				return area;
 		}
 
@@ -205,7 +204,7 @@ public class ObjectGenerator : MonoBehaviour {
 	}
 
 	int roundToDefX(int num) {
-		int res = ((num + 30) / defMaxX) * defMaxX;
+		int res = Mathf.FloorToInt((num + 30) / (float)defMaxX) * defMaxX;
 		return res;
 	}
 
@@ -233,7 +232,7 @@ public class ObjectGenerator : MonoBehaviour {
 			if (gObjectQueue.Count != 0) {
 				QueueGameObject qgObject = gObjectQueue.Dequeue();
 				// Areas already pruned by the time their entry is dequeued get no instance.
-				if (qgObject.mArea != null && !isAreaOutOfBounds(qgObject.mArea)) {
+				if (qgObject.mArea != null && !isAreaOutOfBounds(qgObject.mArea) && generatedAreas.Contains(qgObject.mArea)) {
 					Transform instantiateObj = Instantiate(qgObject.gObject, qgObject.position, transform.rotation);
 					instantiateObj.parent = transform;
 					qgObject.mArea.addGameObjectToArea(instantiateObj);
@@ -330,14 +329,14 @@ public class ObjectGenerator : MonoBehaviour {
 		}
 
 		/// <summary>
-		/// Deactivates one object per 0.01 seconds to spread the cost over frames.
+		/// Destroys one object per 0.01 seconds to spread the cost over frames.
 		/// </summary>
 		public IEnumerator deleteObjects () {
 			for (int i=gameObjects.Count-1; i >= 0; i-- ) {
 				Transform delObj = gameObjects[i];
 				gameObjects.RemoveAt(i);
 				if (delObj != null) {
-					delObj.gameObject.SetActive(false);
+					Destroy(delObj.gameObject);
 					yield return new WaitForSeconds(0.01f);
 				}
 			}

@@ -124,21 +124,23 @@ public class CrashTests : TestBase
         ((LocalUser)PlayGamesPlatform.Instance.localUser).SetAuthenticated(true);
         FlyInto("Asteroid");
         Wait(1);
-        Assert.Contains("score 200 reported to YOUR_LEADERBOARD_ID", Output("click GameOverUI Retry"));
+        int score = GameMaster.gm.getActualScore();
+        Assert.Contains("score " + score + " reported to YOUR_LEADERBOARD_ID", Output("click GameOverUI Retry"));
         Wait(0.1f);
         Assert.Equal("Level_Earth", Engine.scene);
         Assert.False(GameMaster.gm.getGameEnded());
         Assert.Equal(200, DataStorage.data.getCoins());
-        Assert.Equal(200, DataStorage.data.getHighScore());
+        Assert.Equal(score, DataStorage.data.getHighScore());
 
         FlyInto("Satellite");
         Wait(1);
+        score = System.Math.Max(score, GameMaster.gm.getActualScore());
         Do("click GameOverUI Quit");
         Wait(0.1f);
         Assert.Equal("Menu_NewUpgrade", Engine.scene);
         Assert.Equal(2, DataStorage.data.getDieCounter());
         Assert.Equal(400, DataStorage.data.getCoins());
-        Assert.Equal(200, DataStorage.data.getHighScore());
+        Assert.Equal(score, DataStorage.data.getHighScore());
     }
 
     [Fact]

@@ -8,6 +8,7 @@ public class FlightTests : TestBase
     [Fact]
     public void RocketClimbsAndIsSteeredByTheMobileButtons()
     {
+        UnityEngine.Random.InitState(1);
         Load("Level_Earth");
         Wait(1);
         Assert.True(Body.velocity.y > 30 && Rocket.transform.position.y > 10);
@@ -89,9 +90,18 @@ public class FlightTests : TestBase
         Assert.All(made, o => Assert.InRange(o.transform.position.y, 150, 1000));
         Assert.Contains(made, o => o.transform.position.y > Rocket.transform.position.y);
 
+        HoverAt(300, 100);
+        Wait(1);
+        Assert.Contains(Object.FindObjectsOfType<MoveObstacle>(), o => o.transform.position.x > 60);
+        HoverAt(300, -70);
+        Wait(1);
+        int count = Object.FindObjectsOfType<MoveObstacle>().Length;
+        Wait(1);
+        Assert.InRange(Object.FindObjectsOfType<MoveObstacle>().Length, 1, count);
+
         Rocket.transform.position = new Vector3(0, 900);
         Wait(1);
-        Assert.All(made, o => Assert.False(o.gameObject.activeSelf));
+        Assert.All(made, o => Assert.True(o == null));
     }
 
     [Fact]

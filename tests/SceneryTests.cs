@@ -3,18 +3,10 @@ using Xunit;
 
 public class SceneryTests : TestBase
 {
-    static void HoverAt(float y)
-    {
-        Rocket.GetComponent<RocketCharacter2D>().enabled = false;
-        Body.gravityScale = 0;
-        Body.velocity = Vector2.zero;
-        Rocket.transform.position = new Vector3(0, y);
-    }
-
     [Fact]
     public void SceneryChangesWithHeight()
     {
-        UnityEngine.Random.InitState(2);
+        UnityEngine.Random.InitState(1);
         Load("Level_Earth");
         Color sky = Find<SpriteRenderer>("Background").color;
         Vector3 cloud = GameObject.Find("Cloud").transform.position;

@@ -63,6 +63,15 @@ public abstract class TestBase
 
     protected static Rigidbody2D Body => Rocket.GetComponent<Rigidbody2D>();
 
+    /// <summary>The rocket held still at that height, its thruster off.</summary>
+    protected static void HoverAt(float y, float x = 0)
+    {
+        Rocket.GetComponent<RocketCharacter2D>().enabled = false;
+        Body.gravityScale = 0;
+        Body.velocity = Vector2.zero;
+        Rocket.transform.position = new Vector3(x, y);
+    }
+
     protected static bool Playing(string sound) => GameObject.Find(sound).GetComponent<AudioSource>().isPlaying;
 
     /// <summary>An obstacle copied into the scene at that place.</summary>

@@ -98,21 +98,37 @@ namespace UnityEngine
         public static float Abs(float f) => Math.Abs(f);
 
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+
+        public static int FloorToInt(float f) => (int)Math.Floor(f);
     }
 
     public static class Random
     {
-        static System.Random generator = new System.Random();
+        /// <summary>The generator's whole state (xorshift64*), to be saved and put back.</summary>
+        public struct State
+        {
+            internal ulong bits;
+        }
 
-        public static void InitState(int seed) => generator = new System.Random(seed);
+        public static State state = new State { bits = (ulong)Environment.TickCount64 | 1 };
+
+        public static void InitState(int seed) => state.bits = (uint)seed * 0x9E3779B97F4A7C15UL | 1;
+
+        static ulong Next()
+        {
+            state.bits ^= state.bits >> 12;
+            state.bits ^= state.bits << 25;
+            state.bits ^= state.bits >> 27;
+            return (state.bits * 0x2545F4914F6CDD1DUL) >> 33;
+        }
 
         /// <summary>The int version excludes max.</summary>
-        public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
+        public static int Range(int min, int max) => max <= min ? min : min + (int)(Next() % (ulong)(max - min));
 
         /// <summary>The float version includes max.</summary>
         public static float Range(float min, float max) => min + (max - min) * value;
 
-        public static float value => (float)(generator.Next(0, (1 << 24) + 1) / (double)(1 << 24));
+        public static float value => (float)(Next() % ((1 << 24) + 1) / (double)(1 << 24));
 
         public static Color ColorHSV(float hueMin, float hueMax, float saturationMin, float saturationMax, float valueMin, float valueMax)
         {
