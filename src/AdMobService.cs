@@ -26,6 +26,9 @@ public class AdMobService : MonoBehaviour {
 
     private void RequestInterstitial() {
         String adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+        if (interstitial != null) {
+            interstitial.Destroy();
+        }
         interstitial = new InterstitialAd(adUnitId);
 
         AdRequest request = new AdRequest.Builder()

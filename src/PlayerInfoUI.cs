@@ -182,11 +182,14 @@ public class PlayerInfoUI : MonoBehaviour {
             lastMultiplikator = multi;
             fill = 0;
             // Seeding from the multiplier makes the same value always give the same colour. The
-            // cast happens before the multiply: 3.9 gives seed 12.
+            // cast happens before the multiply: 3.9 gives seed 12. The generator's state is put
+            // back afterwards, so the game's other random draws are not repeated.
+            UnityEngine.Random.State randomState = UnityEngine.Random.state;
             UnityEngine.Random.InitState((int)multi * 4);
             // Full saturation with brightness between 0.5 and 1 keeps the colour vivid. The
             // background takes the same colour.
             img_multi.color = UnityEngine.Random.ColorHSV(0f, 1f, 1f, 1f, 0.5f, 1f);
+            UnityEngine.Random.state = randomState;
             img_multibg.color = img_multi.color;
         }
         img_multi.fillAmount =  fill;

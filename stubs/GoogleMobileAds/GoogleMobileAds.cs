@@ -37,6 +37,13 @@ namespace GoogleMobileAds.Api
             loaded = false;
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
+
+        /// <summary>Releases the ad: it is no longer loaded and raises no more events.</summary>
+        public void Destroy()
+        {
+            loaded = false;
+            OnAdClosed = null;
+        }
     }
 
     public class RewardBasedVideoAd
