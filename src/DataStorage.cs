@@ -40,7 +40,7 @@ public class DataStorage : MonoBehaviour {
     /// Set in Awake from the device identifier and passed as the key to every SecurePlayerPrefs
     /// call, so saved values are read back with the same device's identifier.
     /// </summary>
-    private string HERESTANDABERSONALKEY;
+    private string deviceKey;
 
     void Awake()
     {
@@ -57,7 +57,7 @@ public class DataStorage : MonoBehaviour {
         }
         // Runs even on a duplicate that is being destroyed; the field is per instance, so only the
         // kept instance's value is used afterwards.
-        HERESTANDABERSONALKEY = SystemInfo.deviceUniqueIdentifier;
+        deviceKey = SystemInfo.deviceUniqueIdentifier;
 }
 
     void Start()
@@ -72,12 +72,12 @@ public class DataStorage : MonoBehaviour {
         {
             // FindGameObjectWithTag returns null when no object has the tag, and GetComponent
             // would then throw, so the null check below only guards a missing component.
-            PlayService lol = GameObject.FindGameObjectWithTag("PlayService").GetComponent<PlayService>();
-            if (lol != null)
+            PlayService playService = GameObject.FindGameObjectWithTag("PlayService").GetComponent<PlayService>();
+            if (playService != null)
             {
-                lol.enterScore(newHighScore);
+                playService.enterScore(newHighScore);
             }
-            SecurePlayerPrefs.SetString(HIGHSCORE, ""+newHighScore, HERESTANDABERSONALKEY);
+            SecurePlayerPrefs.SetString(HIGHSCORE, ""+newHighScore, deviceKey);
             PlayerPrefs.Save();
         }
     }
@@ -86,9 +86,9 @@ public class DataStorage : MonoBehaviour {
     {
         if (SecurePlayerPrefs.HasKey(HIGHSCORE))
         {
-            return IntParseFast(SecurePlayerPrefs.GetString(HIGHSCORE, HERESTANDABERSONALKEY));
+            return IntParseFast(SecurePlayerPrefs.GetString(HIGHSCORE, deviceKey));
         }
-        SecurePlayerPrefs.SetString(HIGHSCORE, "" + 0, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(HIGHSCORE, "" + 0, deviceKey);
         return 0;
     }
 
@@ -98,7 +98,7 @@ public class DataStorage : MonoBehaviour {
         // Reads through the singleton rather than this instance; the stored total grows and the
         // lifetime earned counter grows by the same amount.
         int newCoins = coins + data.getCoins();
-        SecurePlayerPrefs.SetString(COINS, "" + newCoins, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(COINS, "" + newCoins, deviceKey);
         PlayerPrefs.Save();
 
         addEarnedCoins(coins);
@@ -107,7 +107,7 @@ public class DataStorage : MonoBehaviour {
     public void setCurrentCoins(int coins)
     {
 
-        SecurePlayerPrefs.SetString(COINS, "" + coins, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(COINS, "" + coins, deviceKey);
         PlayerPrefs.Save();
     }
 
@@ -116,7 +116,7 @@ public class DataStorage : MonoBehaviour {
         int newCoins = data.getCoins() - coins;
         // Clamps at zero, so spending more than is held leaves 0 rather than a negative balance.
         if (newCoins <= 0) { newCoins = 0; }
-        SecurePlayerPrefs.SetString(COINS, "" +newCoins, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(COINS, "" +newCoins, deviceKey);
         PlayerPrefs.Save();
     }
 
@@ -124,9 +124,9 @@ public class DataStorage : MonoBehaviour {
     {
         if (SecurePlayerPrefs.HasKey(COINS))
         {
-            return IntParseFast(SecurePlayerPrefs.GetString(COINS, HERESTANDABERSONALKEY));
+            return IntParseFast(SecurePlayerPrefs.GetString(COINS, deviceKey));
         }
-        SecurePlayerPrefs.SetString(COINS, "" + 0, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(COINS, "" + 0, deviceKey);
         return 0;
     }
 
@@ -134,7 +134,7 @@ public class DataStorage : MonoBehaviour {
     {
 
         int newCoins = coins + data.getEarnedCoins();
-        SecurePlayerPrefs.SetString(EARNEDCOINS, "" + newCoins, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(EARNEDCOINS, "" + newCoins, deviceKey);
         PlayerPrefs.Save();
     }
 
@@ -142,9 +142,9 @@ public class DataStorage : MonoBehaviour {
     {
         if (SecurePlayerPrefs.HasKey(EARNEDCOINS))
         {
-            return IntParseFast(SecurePlayerPrefs.GetString(EARNEDCOINS, HERESTANDABERSONALKEY));
+            return IntParseFast(SecurePlayerPrefs.GetString(EARNEDCOINS, deviceKey));
         }
-        SecurePlayerPrefs.SetString(EARNEDCOINS, "" + 0, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(EARNEDCOINS, "" + 0, deviceKey);
         return 0;
     }
 
@@ -156,7 +156,7 @@ public class DataStorage : MonoBehaviour {
 
     public void setCurrentDiamonds(int diamonds)
     {
-        SecurePlayerPrefs.SetString(DIAMONDS, "" + diamonds, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(DIAMONDS, "" + diamonds, deviceKey);
         PlayerPrefs.Save();
     }
 
@@ -171,9 +171,9 @@ public class DataStorage : MonoBehaviour {
     {
         if (SecurePlayerPrefs.HasKey(DIAMONDS))
         {
-            return IntParseFast(SecurePlayerPrefs.GetString(DIAMONDS, HERESTANDABERSONALKEY));
+            return IntParseFast(SecurePlayerPrefs.GetString(DIAMONDS, deviceKey));
         }
-        SecurePlayerPrefs.SetString(DIAMONDS, "" + 0, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(DIAMONDS, "" + 0, deviceKey);
         return 0;
     }
 
@@ -244,9 +244,9 @@ public class DataStorage : MonoBehaviour {
         // levels.
         if (SecurePlayerPrefs.HasKey(level_thruster+ApplicationModel.rocketId))
         {
-            return IntParseFast(SecurePlayerPrefs.GetString(level_thruster + ApplicationModel.rocketId, HERESTANDABERSONALKEY));
+            return IntParseFast(SecurePlayerPrefs.GetString(level_thruster + ApplicationModel.rocketId, deviceKey));
         }
-        SecurePlayerPrefs.SetString(level_thruster + ApplicationModel.rocketId, "" + 0, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(level_thruster + ApplicationModel.rocketId, "" + 0, deviceKey);
         return 0;
     }
 
@@ -256,7 +256,7 @@ public class DataStorage : MonoBehaviour {
     /// </summary>
     public void addLevelThruster(int newLevel)
     {
-        SecurePlayerPrefs.SetString(level_thruster + ApplicationModel.rocketId, "" + newLevel, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(level_thruster + ApplicationModel.rocketId, "" + newLevel, deviceKey);
         PlayerPrefs.Save();
     }
 
@@ -264,15 +264,15 @@ public class DataStorage : MonoBehaviour {
     {
         if (SecurePlayerPrefs.HasKey(level_hull + ApplicationModel.rocketId))
         {
-            return IntParseFast(SecurePlayerPrefs.GetString(level_hull + ApplicationModel.rocketId, HERESTANDABERSONALKEY));
+            return IntParseFast(SecurePlayerPrefs.GetString(level_hull + ApplicationModel.rocketId, deviceKey));
         }
-        SecurePlayerPrefs.SetString(level_hull + ApplicationModel.rocketId, "" + 0, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(level_hull + ApplicationModel.rocketId, "" + 0, deviceKey);
         return 0;
     }
 
     public void addLevelHull(int newLevel)
     {
-        SecurePlayerPrefs.SetString(level_hull + ApplicationModel.rocketId, "" + newLevel, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(level_hull + ApplicationModel.rocketId, "" + newLevel, deviceKey);
         PlayerPrefs.Save();
     }
 
@@ -280,9 +280,9 @@ public class DataStorage : MonoBehaviour {
     {
         if (SecurePlayerPrefs.HasKey(level_booster + ApplicationModel.rocketId))
         {
-            return IntParseFast(SecurePlayerPrefs.GetString(level_booster + ApplicationModel.rocketId, HERESTANDABERSONALKEY));
+            return IntParseFast(SecurePlayerPrefs.GetString(level_booster + ApplicationModel.rocketId, deviceKey));
         }
-        SecurePlayerPrefs.SetString(level_booster + ApplicationModel.rocketId, "" + 0, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(level_booster + ApplicationModel.rocketId, "" + 0, deviceKey);
         return 0;
     }
 
@@ -290,7 +290,7 @@ public class DataStorage : MonoBehaviour {
 
     public void addLevelBooster(int newLevel)
     {
-        SecurePlayerPrefs.SetString(level_booster + ApplicationModel.rocketId, "" + newLevel, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(level_booster + ApplicationModel.rocketId, "" + newLevel, deviceKey);
         PlayerPrefs.Save();
     }
 
@@ -298,15 +298,15 @@ public class DataStorage : MonoBehaviour {
     {
         if (SecurePlayerPrefs.HasKey(level_control + ApplicationModel.rocketId))
         {
-            return IntParseFast(SecurePlayerPrefs.GetString(level_control + ApplicationModel.rocketId, HERESTANDABERSONALKEY));
+            return IntParseFast(SecurePlayerPrefs.GetString(level_control + ApplicationModel.rocketId, deviceKey));
         }
-        SecurePlayerPrefs.SetString(level_control + ApplicationModel.rocketId, "" + 0, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(level_control + ApplicationModel.rocketId, "" + 0, deviceKey);
         return 0;
     }
 
     public void addLevelControl(int newLevel)
     {
-        SecurePlayerPrefs.SetString(level_control + ApplicationModel.rocketId, "" + newLevel, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(level_control + ApplicationModel.rocketId, "" + newLevel, deviceKey);
         PlayerPrefs.Save();
     }
 
@@ -314,15 +314,15 @@ public class DataStorage : MonoBehaviour {
     {
         if (SecurePlayerPrefs.HasKey(level_itemPull + ApplicationModel.rocketId))
         {
-            return IntParseFast(SecurePlayerPrefs.GetString(level_itemPull + ApplicationModel.rocketId, HERESTANDABERSONALKEY));
+            return IntParseFast(SecurePlayerPrefs.GetString(level_itemPull + ApplicationModel.rocketId, deviceKey));
         }
-        SecurePlayerPrefs.SetString(level_itemPull + ApplicationModel.rocketId, "" + 0, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(level_itemPull + ApplicationModel.rocketId, "" + 0, deviceKey);
         return 0;
     }
 
     public void addLevelItemPuller(int newLevel)
     {
-        SecurePlayerPrefs.SetString(level_itemPull + ApplicationModel.rocketId, "" + newLevel, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(level_itemPull + ApplicationModel.rocketId, "" + newLevel, deviceKey);
         PlayerPrefs.Save();
     }
 
@@ -339,15 +339,15 @@ public class DataStorage : MonoBehaviour {
         // an enum.
         if (SecurePlayerPrefs.HasKey(ROCKETBOUGHT + rockedId))
         {
-            return BoolParse(SecurePlayerPrefs.GetString(ROCKETBOUGHT + rockedId, HERESTANDABERSONALKEY));
+            return BoolParse(SecurePlayerPrefs.GetString(ROCKETBOUGHT + rockedId, deviceKey));
         }
-        SecurePlayerPrefs.SetString(ROCKETBOUGHT + rockedId, "" + 0, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(ROCKETBOUGHT + rockedId, "" + 0, deviceKey);
         return false;
     }
 
     public void buyRocket(Constants.RocketIDs rockedId)
     {
-        SecurePlayerPrefs.SetString(ROCKETBOUGHT+rockedId, "" + 1, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(ROCKETBOUGHT+rockedId, "" + 1, deviceKey);
         PlayerPrefs.Save();
     }
 
@@ -355,16 +355,16 @@ public class DataStorage : MonoBehaviour {
     {
         if (SecurePlayerPrefs.HasKey(DIECOUNTER))
         {
-            return IntParseFast(SecurePlayerPrefs.GetString(DIECOUNTER, HERESTANDABERSONALKEY));
+            return IntParseFast(SecurePlayerPrefs.GetString(DIECOUNTER, deviceKey));
         }
-        SecurePlayerPrefs.SetString(DIECOUNTER, "" + 0, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(DIECOUNTER, "" + 0, deviceKey);
         return 0;
     }
 
     public void addDieCounter()
     {
         int newCounter = getDieCounter()+1;
-        SecurePlayerPrefs.SetString(DIECOUNTER, "" + newCounter, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(DIECOUNTER, "" + newCounter, deviceKey);
         PlayerPrefs.Save();
     }
 
@@ -372,16 +372,16 @@ public class DataStorage : MonoBehaviour {
     {
         if (SecurePlayerPrefs.HasKey(FUELCOLLECTCOUNTER))
         {
-            return IntParseFast(SecurePlayerPrefs.GetString(FUELCOLLECTCOUNTER, HERESTANDABERSONALKEY));
+            return IntParseFast(SecurePlayerPrefs.GetString(FUELCOLLECTCOUNTER, deviceKey));
         }
-        SecurePlayerPrefs.SetString(FUELCOLLECTCOUNTER, "" + 0, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(FUELCOLLECTCOUNTER, "" + 0, deviceKey);
         return 0;
     }
 
     public void addFuelPickUpCounter()
     {
         int newCounter = getFuelPickUpCounter() + 1;
-        SecurePlayerPrefs.SetString(FUELCOLLECTCOUNTER, "" + newCounter, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(FUELCOLLECTCOUNTER, "" + newCounter, deviceKey);
         PlayerPrefs.Save();
     }
 
@@ -389,11 +389,11 @@ public class DataStorage : MonoBehaviour {
     {
         if (SecurePlayerPrefs.HasKey(GPGSAUTOLOGIN))
         {
-            return BoolParse(SecurePlayerPrefs.GetString(GPGSAUTOLOGIN, HERESTANDABERSONALKEY));
+            return BoolParse(SecurePlayerPrefs.GetString(GPGSAUTOLOGIN, deviceKey));
         }
         // The first read stores 1 but returns false, so auto-login is reported off once and on
         // from then on.
-        SecurePlayerPrefs.SetString(GPGSAUTOLOGIN, "" + 1, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(GPGSAUTOLOGIN, "" + 1, deviceKey);
         return false;
     }
 
@@ -404,7 +404,7 @@ public class DataStorage : MonoBehaviour {
         {
             temp = 1;
         }
-        SecurePlayerPrefs.SetString(GPGSAUTOLOGIN, "" + temp, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(GPGSAUTOLOGIN, "" + temp, deviceKey);
         PlayerPrefs.Save();
     }
 
@@ -412,9 +412,9 @@ public class DataStorage : MonoBehaviour {
     {
         if (SecurePlayerPrefs.HasKey(MUSICENABLE))
         {
-            return BoolParse(SecurePlayerPrefs.GetString(MUSICENABLE, HERESTANDABERSONALKEY));
+            return BoolParse(SecurePlayerPrefs.GetString(MUSICENABLE, deviceKey));
         }
-        SecurePlayerPrefs.SetString(MUSICENABLE, "" + 1, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(MUSICENABLE, "" + 1, deviceKey);
         return true;
     }
 
@@ -425,7 +425,7 @@ public class DataStorage : MonoBehaviour {
         {
             temp = 1;
         }
-        SecurePlayerPrefs.SetString(MUSICENABLE, "" + temp, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(MUSICENABLE, "" + temp, deviceKey);
         PlayerPrefs.Save();
     }
 
@@ -433,9 +433,9 @@ public class DataStorage : MonoBehaviour {
     {
         if (SecurePlayerPrefs.HasKey(SOUNDENABLE))
         {
-            return BoolParse(SecurePlayerPrefs.GetString(SOUNDENABLE, HERESTANDABERSONALKEY));
+            return BoolParse(SecurePlayerPrefs.GetString(SOUNDENABLE, deviceKey));
         }
-        SecurePlayerPrefs.SetString(SOUNDENABLE, "" + 1, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(SOUNDENABLE, "" + 1, deviceKey);
         return true;
     }
 
@@ -446,7 +446,7 @@ public class DataStorage : MonoBehaviour {
         {
             temp = 1;
         }
-        SecurePlayerPrefs.SetString(SOUNDENABLE, "" + temp, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(SOUNDENABLE, "" + temp, deviceKey);
         PlayerPrefs.Save();
     }
 
@@ -454,17 +454,17 @@ public class DataStorage : MonoBehaviour {
     {
         if (SecurePlayerPrefs.HasKey(GERMANENABLE))
         {
-            return BoolParse(SecurePlayerPrefs.GetString(GERMANENABLE, HERESTANDABERSONALKEY));
+            return BoolParse(SecurePlayerPrefs.GetString(GERMANENABLE, deviceKey));
         }
         // With no stored choice, the default follows the device language; the recursive call then
         // reads the value just written.
         if (Application.systemLanguage.Equals(SystemLanguage.German))
         {
-            SecurePlayerPrefs.SetString(GERMANENABLE, "" + 1, HERESTANDABERSONALKEY);
+            SecurePlayerPrefs.SetString(GERMANENABLE, "" + 1, deviceKey);
         }
         else
         {
-            SecurePlayerPrefs.SetString(GERMANENABLE, "" + 0, HERESTANDABERSONALKEY);
+            SecurePlayerPrefs.SetString(GERMANENABLE, "" + 0, deviceKey);
         }
         return isGermanEnabled();
     }
@@ -476,7 +476,7 @@ public class DataStorage : MonoBehaviour {
         {
             temp = 1;
         }
-        SecurePlayerPrefs.SetString(GERMANENABLE, "" + temp, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(GERMANENABLE, "" + temp, deviceKey);
         PlayerPrefs.Save();
     }
 
@@ -484,13 +484,13 @@ public class DataStorage : MonoBehaviour {
     {
 
         int newRevieve = revieve + data.getRevieves();
-        SecurePlayerPrefs.SetString(REVIEVE, "" + newRevieve, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(REVIEVE, "" + newRevieve, deviceKey);
         PlayerPrefs.Save();
     }
 
     public void setRevieves(int revieve)
     {
-        SecurePlayerPrefs.SetString(REVIEVE, "" + revieve, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(REVIEVE, "" + revieve, deviceKey);
         PlayerPrefs.Save();
     }
 
@@ -499,7 +499,7 @@ public class DataStorage : MonoBehaviour {
         int newRevieve = data.getRevieves() - revieve;
         // Clamps at zero like the coin and diamond counters.
         if (newRevieve <= 0) { newRevieve = 0; }
-        SecurePlayerPrefs.SetString(REVIEVE, "" + newRevieve, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(REVIEVE, "" + newRevieve, deviceKey);
         PlayerPrefs.Save();
     }
 
@@ -507,9 +507,9 @@ public class DataStorage : MonoBehaviour {
     {
         if (SecurePlayerPrefs.HasKey(REVIEVE))
         {
-            return IntParseFast(SecurePlayerPrefs.GetString(REVIEVE, HERESTANDABERSONALKEY));
+            return IntParseFast(SecurePlayerPrefs.GetString(REVIEVE, deviceKey));
         }
-        SecurePlayerPrefs.SetString(REVIEVE, "" + 0, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(REVIEVE, "" + 0, deviceKey);
         return 0;
     }
 
@@ -517,9 +517,9 @@ public class DataStorage : MonoBehaviour {
     {
         if (SecurePlayerPrefs.HasKey(MULTIPLICATORLEVEL))
         {
-            return IntParseFast(SecurePlayerPrefs.GetString(MULTIPLICATORLEVEL, HERESTANDABERSONALKEY));
+            return IntParseFast(SecurePlayerPrefs.GetString(MULTIPLICATORLEVEL, deviceKey));
         }
-        SecurePlayerPrefs.SetString(MULTIPLICATORLEVEL, "" + 0, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(MULTIPLICATORLEVEL, "" + 0, deviceKey);
         return 0;
     }
 
@@ -528,7 +528,7 @@ public class DataStorage : MonoBehaviour {
         // Each call raises the level by exactly one.
         int levelmulti = getMultiplicatorLevel()+1;
 
-        SecurePlayerPrefs.SetString(MULTIPLICATORLEVEL, "" + levelmulti, HERESTANDABERSONALKEY);
+        SecurePlayerPrefs.SetString(MULTIPLICATORLEVEL, "" + levelmulti, deviceKey);
         PlayerPrefs.Save();
     }
 }
