@@ -25,7 +25,7 @@ public class BackgroundSc : MonoBehaviour {
         float playerY = player.position.y; 
         // Each channel is scaled by 1 - per, e.g. at y 2500 with maxSkyHeight 5000 the sky is half
         // its start brightness, black at 5000.
-        float per = (float)playerY / (float)maxSkyHeight;
+        float per = playerY / maxSkyHeight;
 
         //r
         float r = startColor.r - (startColor.r) * per;

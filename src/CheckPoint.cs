@@ -22,11 +22,11 @@ public class CheckPoint : MonoBehaviour {
         if (player != null) {
 
             // Pays the height rounded to the nearest 100, e.g. y 1049 pays 1000, y 1050 pays 1100.
-            float num = roundTo100((int)transform.position.y);
-            GameMaster.gm.addCoins((int)num);
+            int num = roundTo100((int)transform.position.y);
+            GameMaster.gm.addCoins(num);
             //Partikeleffekt beim errreichen an den Checkpoints
-            Transform clone1 = Instantiate(pickUpParticle, transform.position, pickUpParticle.rotation) as Transform;
-            Transform clone2 = Instantiate(pickUpParticle, transform.position, pickUpParticle.rotation) as Transform;
+            Transform clone1 = Instantiate(pickUpParticle, transform.position, pickUpParticle.rotation);
+            Transform clone2 = Instantiate(pickUpParticle, transform.position, pickUpParticle.rotation);
             Quaternion q = clone2.transform.rotation;
             // Negating the x part of the rotation mirrors the second effect against the first.
             q.x = q.x * -1;

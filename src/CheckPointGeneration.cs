@@ -17,12 +17,12 @@ public class CheckPointGeneration : MonoBehaviour {
 
         //CheckPoints in einem regelmäßigen Abstand erstellen
         for (int heigth = minHeight; heigth <= maxHeight; ) {
-            Vector3 childPosition = new Vector3(parentPosition.x, (float) heigth, 0);
-            Transform tmp = Instantiate(checkPointPrefab, childPosition, transform.rotation) as Transform;
+            Vector3 childPosition = new Vector3(parentPosition.x, heigth, 0);
+            Transform tmp = Instantiate(checkPointPrefab, childPosition, transform.rotation);
             tmp.parent = this.transform;
             counter++;
             if (counter == 5) {
-                i = (int) heigth / 2;
+                i = heigth / 2;
                 heigth = heigth + i;
                 counter = 0;
             } else {
@@ -32,8 +32,8 @@ public class CheckPointGeneration : MonoBehaviour {
 
         //Wenn der Spieler failt dann wird er auf den Checkpoints im Tutorial respawnt
         for (int heigth = 1000; heigth < 1000 + 10 * 500; heigth += 500) {
-            Vector3 childPosition = new Vector3(parentPosition.x, (float)heigth, 0);
-            Transform tmp = Instantiate(checkPointPrefab, childPosition, transform.rotation) as Transform;
+            Vector3 childPosition = new Vector3(parentPosition.x, heigth, 0);
+            Transform tmp = Instantiate(checkPointPrefab, childPosition, transform.rotation);
             tmp.parent = this.transform;
         }
     }

@@ -167,7 +167,7 @@ public class GameMaster : MonoBehaviour {
         Vector2 playerPosition = player.transform.position;
         gm.setLastHeight(playerPosition.y);
         AudioManager.instance.PlaySound("Explosion");
-        Transform clone = Instantiate(player.ExplosionEffect, player.transform.position, player.transform.rotation) as Transform;
+        Transform clone = Instantiate(player.ExplosionEffect, player.transform.position, player.transform.rotation);
         Destroy(clone.gameObject, 3);
         gm.EndGame();
         player.stopPlayer();

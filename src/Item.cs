@@ -13,7 +13,7 @@ public class Item : MonoBehaviour
     void OnTriggerEnter2D(Collider2D coll) {
         Player player = coll.gameObject.GetComponent<Player>();
         if (player != null) {
-            Transform clone = Instantiate(pickUpParticle, transform.position, transform.rotation) as Transform;
+            Transform clone = Instantiate(pickUpParticle, transform.position, transform.rotation);
             AudioManager.instance.PlaySound("ItemPick");
             Destroy(clone.gameObject, 3);
             startDestroy();

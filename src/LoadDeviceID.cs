@@ -7,7 +7,7 @@ public class LoadDeviceID : MonoBehaviour
     public Text tx;
     // Start is called before the first frame update
     void Start() {
-        tx.text = string.Empty + SystemInfo.deviceUniqueIdentifier.ToString();
+        tx.text = SystemInfo.deviceUniqueIdentifier;
         Debug.Log(SystemInfo.deviceUniqueIdentifier);
     }
 }

@@ -3,7 +3,7 @@ public static class Rigidbody2DExtension {
     {
         var dir = (body.transform.position - explosionPosition);
         float wearoff = 1 - (dir.magnitude / explosionRadius);
-        body.AddForce((UnityEngine.Vector2) dir.normalized * explosionForce * wearoff);
+        body.AddForce(dir.normalized * explosionForce * wearoff);
     }
     
     public static void AddExplosionForce(this UnityEngine.Rigidbody2D body, float explosionForce, UnityEngine.Vector3 explosionPosition, float explosionRadius, float upliftModifier)
@@ -11,10 +11,10 @@ public static class Rigidbody2DExtension {
         var dir = (body.transform.position - explosionPosition);
         float wearoff = 1 - (dir.magnitude / explosionRadius);
         UnityEngine.Vector3 baseForce = dir.normalized * explosionForce * wearoff;
-        body.AddForce((UnityEngine.Vector2) baseForce);
+        body.AddForce(baseForce);
         
         float upliftWearoff = 1 - upliftModifier / explosionRadius;
         UnityEngine.Vector3 upliftForce = (UnityEngine.Vector2.up) * explosionForce * upliftWearoff;
-        body.AddForce((UnityEngine.Vector2) upliftForce);
+        body.AddForce(upliftForce);
     }
 }
