@@ -129,8 +129,7 @@ public class AdMobService : MonoBehaviour {
             RequestRewardBasedVideo();
             return false;
         } else {
-            bool b = this.rewardBasedVideo.IsLoaded();
-            return b;
+            return this.rewardBasedVideo.IsLoaded();
         }
     }
 

@@ -52,8 +52,7 @@ public class CheckPoint : MonoBehaviour {
 
     private int roundTo100(int num) {
         // Integer division drops the remainder, e.g. 1149 gives 1199 / 100 * 100 = 1100.
-        int _num = ((num + 50) / 100) * 100;
-        return _num;
+        return ((num + 50) / 100) * 100;
     }
 
 }

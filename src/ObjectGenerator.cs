@@ -204,13 +204,11 @@ public class ObjectGenerator : MonoBehaviour {
 	}
 
 	int roundToDefX(int num) {
-		int res = Mathf.FloorToInt((num + 30) / (float)defMaxX) * defMaxX;
-		return res;
+		return Mathf.FloorToInt((num + 30) / (float)defMaxX) * defMaxX;
 	}
 
 	int roundToDefY(int num) {
-		int res = ((num + 50) / defMaxY) * defMaxY;
-		return res;
+		return ((num + 50) / defMaxY) * defMaxY;
 	}
 
 	void AddGameObjectToQueue(Vector3 position, Area area) {
@@ -246,8 +244,7 @@ public class ObjectGenerator : MonoBehaviour {
 		if (randomMode) {
 			// The int overload of Random.Range excludes its upper bound, so every prefab can be
 			// picked.
-			int rnd = Random.Range(0,gameObjects.Length);
-			return rnd;
+			return Random.Range(0,gameObjects.Length);
 		} else {
 			if (gameObjects.Length == 1) return 0;
 			

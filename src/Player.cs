@@ -105,8 +105,7 @@ public class Player : MonoBehaviour {
 	}
 
 	private PlayerAttributes hardAttributes() {
-		PlayerAttributes topSpeedAttr_new = new PlayerAttributes(topSpeed, thrusterForce, m_boostForce, sideThrusterForce, itemPullRadius);
-		return topSpeedAttr_new;
+		return new PlayerAttributes(topSpeed, thrusterForce, m_boostForce, sideThrusterForce, itemPullRadius);
 	}
 
 	public void StopControllerFor(float sec) {

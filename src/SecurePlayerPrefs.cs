@@ -75,9 +75,7 @@ public static class SecurePlayerPrefs
     public static bool HasKey(string key)
     {
         string partentId = GenerateMD5(key);
-        bool result = PlayerPrefs.HasKey(partentId);
-
-        return result;
+        return PlayerPrefs.HasKey(partentId);
     }
 
     /// <summary>
