@@ -107,7 +107,7 @@ public class ObjectGenerator : MonoBehaviour {
 		float maxX = playerPos.x + defMaxX;
 		float minX = playerPos.x - defMaxX;
 
-		Area actualArea = searchArctualArea(playerPos);
+		Area actualArea = searchActualArea(playerPos);
 		if (actualArea == null) return;
 
 		bool yMax = true;
@@ -179,19 +179,19 @@ public class ObjectGenerator : MonoBehaviour {
 		generatedAreas.Add(area);
 	}
 
-	Area searchArctualArea(Vector3 playerPos) {
+	Area searchActualArea(Vector3 playerPos) {
 		foreach (Area area in generatedAreas) {
 			if (area.containsPoint(playerPos.x, playerPos.y)) return area;
 		}
 
 		// Rounds to the nearest multiple of 60, e.g. x=95 gives (125/60)*60 = 120, so the area
 		// spans 60 to 180.
-		int playerMixX = roundToDefX((int)playerPos.x) - defMaxX;
+		int playerMinX = roundToDefX((int)playerPos.x) - defMaxX;
 		int playerMaxX = roundToDefX((int)playerPos.x) + defMaxX;
 		int playerMinY = roundToDefY((int)playerPos.y);
 		int playerMaxY = roundToDefY((int)playerPos.y) + defMaxY;
 
-		Area newArea = new Area(playerMixX, playerMaxX, playerMinY, playerMaxY);
+		Area newArea = new Area(playerMinX, playerMaxX, playerMinY, playerMaxY);
 		
 		// An area with the same edges counts as already present and no new one is generated.
 		foreach (Area area in generatedAreas) {

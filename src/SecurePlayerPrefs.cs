@@ -15,12 +15,12 @@ public static class SecurePlayerPrefs
     /// <param name="password">The password used to encrypt the value.</param>
     public static void SetString(string key, string value, string password)
     {
-        DESEncryption dESEncryption = new DESEncryption();
+        DESEncryption encryption = new DESEncryption();
 
-        string partentId = GenerateMD5(key);
+        string hashedKey = GenerateMD5(key);
 
-        string encryptedValue = dESEncryption.Encrypt(value, password);
-        PlayerPrefs.SetString(partentId, encryptedValue);
+        string encryptedValue = encryption.Encrypt(value, password);
+        PlayerPrefs.SetString(hashedKey, encryptedValue);
     }
 
     /// <summary>
@@ -31,16 +31,16 @@ public static class SecurePlayerPrefs
     /// <returns>The decrypted string.</returns>
     public static string GetString(string key, string password)
     {
-        string parentId = GenerateMD5(key);
+        string hashedKey = GenerateMD5(key);
 
-        if (PlayerPrefs.HasKey(parentId))
+        if (PlayerPrefs.HasKey(hashedKey))
         {
-            DESEncryption dESEncryption = new DESEncryption();
+            DESEncryption encryption = new DESEncryption();
 
-            string encrypted = PlayerPrefs.GetString(parentId);
+            string encrypted = PlayerPrefs.GetString(hashedKey);
 
             string value;
-            dESEncryption.TryDecrypt(encrypted, password, out value);
+            encryption.TryDecrypt(encrypted, password, out value);
 
             return value;
         }
@@ -74,8 +74,8 @@ public static class SecurePlayerPrefs
     /// <returns><c>true</c> if key exists in the preferences; otherwise returns <c>false</c>.</returns>
     public static bool HasKey(string key)
     {
-        string partentId = GenerateMD5(key);
-        return PlayerPrefs.HasKey(partentId);
+        string hashedKey = GenerateMD5(key);
+        return PlayerPrefs.HasKey(hashedKey);
     }
 
     /// <summary>
