@@ -77,12 +77,12 @@ public class FollowCamera : MonoBehaviour {
         float percentSpeed = vel / maxVelocity;
         orthagraphicSize = (widestSize) * percentSpeed;
 
-        if (orthagraphicSize <= 38) {
-            orthagraphicSize = 38;
+        if (orthagraphicSize <= nearestSize) {
+            orthagraphicSize = nearestSize;
         }
 
-        if (orthagraphicSize >= 38) {
-            orthagraphicSize = 38;
+        if (orthagraphicSize >= widestSize) {
+            orthagraphicSize = widestSize;
         }
 
         mainCam.orthographicSize = orthagraphicSize;
