@@ -98,12 +98,12 @@ public class ObjectGenerator : MonoBehaviour {
 
 		if (player == null) return;
 		if (player.transform.position.y >= maxHeight) return;
-		if (player.transform.position.y + 100 <= minHeight) return;
+		if (player.transform.position.y + defMaxY <= minHeight) return;
 
 		Vector3 playerPos = player.position;
 
-		float maxY = playerPos.y + 100;
-		float minY = playerPos.y - 100;
+		float maxY = playerPos.y + defMaxY;
+		float minY = playerPos.y - defMaxY;
 		float maxX = playerPos.x + defMaxX;
 		float minX = playerPos.x - defMaxX;
 
